@@ -145,7 +145,7 @@ namespace SmartView.CustomLogic
                     screenTagExprSplit = screenTagExpr.Split('.');
                 }
 
-                string tagVer = getScreenTag(screenTagExprSplit[0].Replace('#'.ToString(), "" )).
+                string tagVer = getScreenTag(screenTagExprSplit[0].Replace("#", "" )).
                     _Name.Split('/').Last();
 
                 if (screenTagExprSplit.Length > 1)
